@@ -1,4 +1,4 @@
-namespace ServoCommNS
+namespace ScopeConfigNS
 {
 
     using System;
