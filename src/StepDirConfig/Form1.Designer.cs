@@ -23,6 +23,7 @@ namespace StepDirConfig
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.LBPri = new System.Windows.Forms.Label();
             this.LBSec = new System.Windows.Forms.Label();
             this.LBMotorStepsPerAxisRev = new System.Windows.Forms.Label();
@@ -73,6 +74,15 @@ namespace StepDirConfig
             this.TBOffTime = new System.Windows.Forms.TextBox();
             this.CBAutoTrack = new System.Windows.Forms.CheckBox();
             this.BTSave = new System.Windows.Forms.Button();
+            this.LBPort = new System.Windows.Forms.Label();
+            this.NUPort = new System.Windows.Forms.NumericUpDown();
+            this.BTConnect = new System.Windows.Forms.Button();
+            this.LBStatus = new System.Windows.Forms.Label();
+            this.TBCommand = new System.Windows.Forms.TextBox();
+            this.BTSend = new System.Windows.Forms.Button();
+            this.LBReply = new System.Windows.Forms.Label();
+            this.TMStatus = new System.Windows.Forms.Timer(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.NUPort)).BeginInit();
             this.SuspendLayout();
             // 
             // LBPri
@@ -463,11 +473,72 @@ namespace StepDirConfig
             this.BTSave.TabIndex = 49;
             this.BTSave.Click += new System.EventHandler(this.BTSave_Click);
             // 
+            // LBPort
+            // 
+            this.LBPort.Location = new System.Drawing.Point(460, 15);
+            this.LBPort.Name = "LBPort";
+            this.LBPort.Size = new System.Drawing.Size(40, 20);
+            this.LBPort.Text = "Port";
+            this.LBPort.TabIndex = 50;
+            // 
+            // NUPort
+            // 
+            this.NUPort.Location = new System.Drawing.Point(505, 12);
+            this.NUPort.Name = "NUPort";
+            this.NUPort.Size = new System.Drawing.Size(60, 20);
+            this.NUPort.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.NUPort.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            this.NUPort.TabIndex = 51;
+            // 
+            // BTConnect
+            // 
+            this.BTConnect.Location = new System.Drawing.Point(575, 10);
+            this.BTConnect.Name = "BTConnect";
+            this.BTConnect.Size = new System.Drawing.Size(100, 24);
+            this.BTConnect.Text = "Connect";
+            this.BTConnect.TabIndex = 52;
+            this.BTConnect.Click += new System.EventHandler(this.BTConnect_Click);
+            // 
+            // LBStatus
+            // 
+            this.LBStatus.Location = new System.Drawing.Point(460, 46);
+            this.LBStatus.Name = "LBStatus";
+            this.LBStatus.Size = new System.Drawing.Size(300, 200);
+            this.LBStatus.Text = "Not connected";
+            this.LBStatus.TabIndex = 53;
+            // 
+            // TBCommand
+            // 
+            this.TBCommand.Location = new System.Drawing.Point(460, 256);
+            this.TBCommand.Name = "TBCommand";
+            this.TBCommand.Size = new System.Drawing.Size(190, 20);
+            this.TBCommand.TabIndex = 54;
+            // 
+            // BTSend
+            // 
+            this.BTSend.Location = new System.Drawing.Point(660, 254);
+            this.BTSend.Name = "BTSend";
+            this.BTSend.Size = new System.Drawing.Size(100, 24);
+            this.BTSend.Text = "Send";
+            this.BTSend.TabIndex = 55;
+            this.BTSend.Click += new System.EventHandler(this.BTSend_Click);
+            // 
+            // LBReply
+            // 
+            this.LBReply.Location = new System.Drawing.Point(460, 286);
+            this.LBReply.Name = "LBReply";
+            this.LBReply.Size = new System.Drawing.Size(300, 40);
+            this.LBReply.TabIndex = 56;
+            // 
+            // TMStatus
+            // 
+            this.TMStatus.Tick += new System.EventHandler(this.TMStatus_Tick);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(450, 532);
+            this.ClientSize = new System.Drawing.Size(780, 532);
             this.Controls.Add(this.LBPri);
             this.Controls.Add(this.LBSec);
             this.Controls.Add(this.LBMotorStepsPerAxisRev);
@@ -518,9 +589,17 @@ namespace StepDirConfig
             this.Controls.Add(this.TBOffTime);
             this.Controls.Add(this.CBAutoTrack);
             this.Controls.Add(this.BTSave);
+            this.Controls.Add(this.LBPort);
+            this.Controls.Add(this.NUPort);
+            this.Controls.Add(this.BTConnect);
+            this.Controls.Add(this.LBStatus);
+            this.Controls.Add(this.TBCommand);
+            this.Controls.Add(this.BTSend);
+            this.Controls.Add(this.LBReply);
             this.Name = "Form1";
             this.Text = "Step/Direction Configuration";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
+            ((System.ComponentModel.ISupportInitialize)(this.NUPort)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -578,5 +657,13 @@ namespace StepDirConfig
         internal System.Windows.Forms.TextBox TBOffTime;
         internal System.Windows.Forms.CheckBox CBAutoTrack;
         internal System.Windows.Forms.Button BTSave;
+        private System.Windows.Forms.Label LBPort;
+        internal System.Windows.Forms.NumericUpDown NUPort;
+        internal System.Windows.Forms.Button BTConnect;
+        internal System.Windows.Forms.Label LBStatus;
+        internal System.Windows.Forms.TextBox TBCommand;
+        internal System.Windows.Forms.Button BTSend;
+        internal System.Windows.Forms.Label LBReply;
+        private System.Windows.Forms.Timer TMStatus;
     }
 }

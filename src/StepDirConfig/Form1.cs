@@ -22,6 +22,7 @@ namespace StepDirConfig
             InitializeComponent();
             Config.mom = this;
             sc = new ServoComm(CNST.DefLoopTime);
+            TMStatus.Interval = sc.TimerVal;
             Config.ReadConfig(CNST.DataPath + sc.ConfigurationFileRead);
         }
 
@@ -35,6 +36,48 @@ namespace StepDirConfig
         private void BTSave_Click(object sender, EventArgs e)
         {
             Config.WriteConfig(CNST.DataPath + sc.ConfigurationFile);
+        }
+
+        /// <summary>
+        /// Connects on the chosen port number and starts the poll loop, or disconnects. The poll loop,
+        /// once started, keeps running; while the port is closed it finds nothing to read.
+        /// </summary>
+        private void BTConnect_Click(object sender, EventArgs e)
+        {
+            if (sc.scsp.PortOpen)
+            {
+                sc.scDisablePort();
+                TMStatus.Stop();
+                BTConnect.Text = "Connect";
+                LBStatus.Text = "Not connected";
+                return;
+            }
+            sc.scInitPort((int)NUPort.Value);
+            if (!sc.scsp.PortOpen) return;
+            sc.Started = true;
+            BTConnect.Text = "Disconnect";
+            TMStatus.Start();
+        }
+
+        private void BTSend_Click(object sender, EventArgs e)
+        {
+            sc.SendString = TBCommand.Text;
+        }
+
+        /// <summary>
+        /// Shows what the poll loop has read. X is the altitude axis, Y the azimuth axis.
+        /// </summary>
+        private void TMStatus_Tick(object sender, EventArgs e)
+        {
+            LBStatus.Text = "Firmware version: " + sc.FirmwareVersion + "   Serial number: " + sc.serialNum +
+                "\nSlew speed  Al: " + sc.slewSpeedAl + "   Az: " + sc.slewSpeedAz +
+                "\nMotor  Al: " + sc.DecMot + "   Az: " + sc.RAMot +
+                "\nEncoder  Al: " + sc.DecScp + "   Az: " + sc.RAScp +
+                "\nError  Al: " + sc.XError + "   Az: " + sc.YError +
+                "\nVolts: " + sc.CPUVolts + "   Temperature: " + sc.CTemp +
+                "\nLimit +/-  Al: " + sc.LimitPlusAl + "/" + sc.LimitMinusAl + "   Az: " + sc.LimitPlusAz + "/" + sc.LimitMinusAz +
+                "\nHome  Al: " + sc.HomeAl + "   Az: " + sc.HomeAz;
+            LBReply.Text = sc.SerResponse;
         }
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)

@@ -12,12 +12,13 @@ namespace StepDirConfig.Tests
     public class ConfigTests
     {
         /// <summary>
-        /// Opens the window on the data folder dataPath, or on a new empty one; its poll thread ends at once.
+        /// Opens the window on the data folder dataPath, or on a new empty one. Unless poll is set, its
+        /// poll thread ends at once.
         /// </summary>
-        internal static Form1 ShowForm(string dataPath = null)
+        internal static Form1 ShowForm(string dataPath = null, bool poll = false)
         {
             CNST.DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
-            ServoComm.KillServoCommThread = true;
+            ServoComm.KillServoCommThread = !poll;
             Form1 f = new Form1();
             f.Show();
             return f;
