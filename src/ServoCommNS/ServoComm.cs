@@ -505,6 +505,51 @@ namespace ServoCommNS
             SendConfigFlag = true;
         }
 
+        /// <summary>
+        /// The inverse of the copy into the form config in DoTheBinData: puts the form config into
+        /// ScpCfg for SendConfig. The fields the form does not show keep what the last read brought.
+        /// </summary>
+        internal void ConfigToScpCfg()
+        {
+            ScpCfg.TicksPerRevMotorAz = StepDirConfig.Config.MotorStepsPerRevPri;
+            ScpCfg.TicksPerRevMotorAl = StepDirConfig.Config.MotorStepsPerRevSec;
+            ScpCfg.TicksPerRevScopeAz = StepDirConfig.Config.ScopeEncoderTicksPerRevPri;
+            ScpCfg.TicksPerRevScopeAl = StepDirConfig.Config.ScopeEncoderTicksPerRevSec;
+
+            ScpCfg.SlewRateAz = StepDirConfig.Config.SlewVelocityPri;
+            ScpCfg.SlewRateAl = StepDirConfig.Config.SlewVelocitySec;
+            ScpCfg.PanRateAz = StepDirConfig.Config.PanVelocityPri;
+            ScpCfg.PanRateAl = StepDirConfig.Config.PanVelocitySec;
+            ScpCfg.GuideRateAz = StepDirConfig.Config.GuideVelocityPri;
+            ScpCfg.GuideRateAl = StepDirConfig.Config.GuideVelocitySec;
+
+            ScpCfg.AccelerationAz = StepDirConfig.Config.AccelerationPri;
+            ScpCfg.AccelerationAl = StepDirConfig.Config.AccelerationSec;
+            ScpCfg.ProportionalAz = (short)StepDirConfig.Config.ErrorGainPri;
+            ScpCfg.ProportionalAl = (short)StepDirConfig.Config.ErrorGainSec;
+
+            ScpCfg.TicksPerWormRevAz = StepDirConfig.Config.OffTime;
+
+            ScpCfg._BitsAz = SetBit(ScpCfg._BitsAz, 1, StepDirConfig.Config.MotorReversePri);
+            ScpCfg._BitsAl = SetBit(ScpCfg._BitsAl, 1, StepDirConfig.Config.MotorReverseSec);
+            ScpCfg._BitsAz = SetBit(ScpCfg._BitsAz, 4, StepDirConfig.Config.ScopeEncoderReversePri);
+            ScpCfg._BitsAl = SetBit(ScpCfg._BitsAl, 4, StepDirConfig.Config.ScopeEncoderReverseSec);
+            ScpCfg._BitsAz = SetBit(ScpCfg._BitsAz, 16, StepDirConfig.Config.AutoTrack);
+
+            ScpCfg.ArgoNavisBits = SetBit(ScpCfg.ArgoNavisBits, 4, StepDirConfig.Config.ScopeEncoderAbsolutePri);
+            ScpCfg.ArgoNavisBits = SetBit(ScpCfg.ArgoNavisBits, 8, StepDirConfig.Config.ScopeEncoderAbsoluteSec);
+            ScpCfg.ArgoNavisBits = SetBit(ScpCfg.ArgoNavisBits, 0x80, StepDirConfig.Config.ScopeEncoderAbsolute32Pri);
+            ScpCfg.ArgoNavisBits = SetBit(ScpCfg.ArgoNavisBits, 0x40, StepDirConfig.Config.ScopeEncoderAbsolute32Sec);
+            ScpCfg.ArgoNavisBits = SetBit(ScpCfg.ArgoNavisBits, 0x100, StepDirConfig.Config.LimitsReversePri);
+            ScpCfg.ArgoNavisBits = SetBit(ScpCfg.ArgoNavisBits, 0x200, StepDirConfig.Config.LimitsReverseSec);
+        }
+
+        static short SetBit(short bits, int mask, bool on)
+        {
+            if (on) return (short)(bits | mask);
+            return (short)(bits & ~mask);
+        }
+
  
        /// <summary>
        /// The status line is space-separated with at least 12 tokens, and the first token starts
@@ -834,9 +879,10 @@ namespace ServoCommNS
 
                                 // SC returns the config block of 130 bytes. DoReceiveConfig routes
                                 // that reply into the checksum and parse in DoTheBinData. The wait
-                                // is about 600 ms.
-                                scsp.SendBytes(SendByteS, 3, 130);
+                                // is about 600 ms. It is set before the send, so a quick reply is
+                                // not taken as plain data.
                                 DoReceiveConfig = true;
+                                scsp.SendBytes(SendByteS, 3, 130);
 
                                 SlpCnt = 0;
 

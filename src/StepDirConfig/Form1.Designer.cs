@@ -81,6 +81,9 @@ namespace StepDirConfig
             this.TBCommand = new System.Windows.Forms.TextBox();
             this.BTSend = new System.Windows.Forms.Button();
             this.LBReply = new System.Windows.Forms.Label();
+            this.BTRead = new System.Windows.Forms.Button();
+            this.BTWrite = new System.Windows.Forms.Button();
+            this.LBConfig = new System.Windows.Forms.Label();
             this.TMStatus = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.NUPort)).BeginInit();
             this.SuspendLayout();
@@ -530,6 +533,31 @@ namespace StepDirConfig
             this.LBReply.Size = new System.Drawing.Size(300, 40);
             this.LBReply.TabIndex = 56;
             // 
+            // BTRead
+            // 
+            this.BTRead.Location = new System.Drawing.Point(460, 342);
+            this.BTRead.Name = "BTRead";
+            this.BTRead.Size = new System.Drawing.Size(145, 24);
+            this.BTRead.Text = "Read From Controller";
+            this.BTRead.TabIndex = 57;
+            this.BTRead.Click += new System.EventHandler(this.BTRead_Click);
+            // 
+            // BTWrite
+            // 
+            this.BTWrite.Location = new System.Drawing.Point(615, 342);
+            this.BTWrite.Name = "BTWrite";
+            this.BTWrite.Size = new System.Drawing.Size(145, 24);
+            this.BTWrite.Text = "Write To Controller";
+            this.BTWrite.TabIndex = 58;
+            this.BTWrite.Click += new System.EventHandler(this.BTWrite_Click);
+            // 
+            // LBConfig
+            // 
+            this.LBConfig.Location = new System.Drawing.Point(460, 376);
+            this.LBConfig.Name = "LBConfig";
+            this.LBConfig.Size = new System.Drawing.Size(300, 20);
+            this.LBConfig.TabIndex = 59;
+            // 
             // TMStatus
             // 
             this.TMStatus.Tick += new System.EventHandler(this.TMStatus_Tick);
@@ -596,6 +624,9 @@ namespace StepDirConfig
             this.Controls.Add(this.TBCommand);
             this.Controls.Add(this.BTSend);
             this.Controls.Add(this.LBReply);
+            this.Controls.Add(this.BTRead);
+            this.Controls.Add(this.BTWrite);
+            this.Controls.Add(this.LBConfig);
             this.Name = "Form1";
             this.Text = "Step/Direction Configuration";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
@@ -664,6 +695,9 @@ namespace StepDirConfig
         internal System.Windows.Forms.TextBox TBCommand;
         internal System.Windows.Forms.Button BTSend;
         internal System.Windows.Forms.Label LBReply;
+        internal System.Windows.Forms.Button BTRead;
+        internal System.Windows.Forms.Button BTWrite;
+        internal System.Windows.Forms.Label LBConfig;
         private System.Windows.Forms.Timer TMStatus;
     }
 }

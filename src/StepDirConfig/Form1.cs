@@ -57,6 +57,35 @@ namespace StepDirConfig
             sc.Started = true;
             BTConnect.Text = "Disconnect";
             TMStatus.Start();
+            BTRead_Click(sender, e);
+        }
+
+        /// <summary>
+        /// The poll loop reads the configuration; the timer shows it.
+        /// </summary>
+        private void BTRead_Click(object sender, EventArgs e)
+        {
+            sc.ReceiveConfigFault = 0;
+            sc.ReceiveConfig = true;
+        }
+
+        /// <summary>
+        /// The poll loop writes the window's configuration and reads it back to verify it.
+        /// </summary>
+        private void BTWrite_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Config.DooflotchiesToVariables();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Exception Reading Configuration from the window! ex=" + ex.Message);
+                return;
+            }
+            sc.ConfigToScpCfg();
+            sc.SendConfigFault = 0;
+            sc.SendConfig();
         }
 
         private void BTSend_Click(object sender, EventArgs e)
@@ -78,6 +107,29 @@ namespace StepDirConfig
                 "\nLimit +/-  Al: " + sc.LimitPlusAl + "/" + sc.LimitMinusAl + "   Az: " + sc.LimitPlusAz + "/" + sc.LimitMinusAz +
                 "\nHome  Al: " + sc.HomeAl + "   Az: " + sc.HomeAz;
             LBReply.Text = sc.SerResponse;
+
+            if (sc.ReceiveConfigFault == 30)
+            {
+                Config.VariablesToDooflotchies();
+                LBConfig.Text = "Configuration read from the controller";
+                sc.ReceiveConfigFault = 0;
+            }
+            else if (sc.ReceiveConfigFault == -30)
+            {
+                LBConfig.Text = "Reading the configuration failed";
+                sc.ReceiveConfigFault = 0;
+            }
+
+            if (sc.SendConfigFault == 30)
+            {
+                LBConfig.Text = "Configuration written and verified";
+                sc.SendConfigFault = 0;
+            }
+            else if (sc.SendConfigFault == -30)
+            {
+                LBConfig.Text = "Writing the configuration failed";
+                sc.SendConfigFault = 0;
+            }
         }
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)

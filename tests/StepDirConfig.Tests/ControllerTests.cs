@@ -127,6 +127,68 @@ namespace StepDirConfig.Tests
             }
         }
 
+        [Fact]
+        public void ConnectReadsTheControllersConfiguration()
+        {
+            using (new StandIn())
+            {
+                Form1 f = StandIn.Connect();
+                Assert.True(StandIn.Until(() => f.LBConfig.Text == "Configuration read from the controller"));
+                Assert.Equal(10000, Config.ScopeEncoderTicksPerRevPri);
+                Assert.Equal(3000000, Config.SlewVelocitySec);
+                Assert.Equal(27777, Config.OffTime);
+                Assert.Equal("10000", f.TBScopeEncoderTicksPerRevSec.Text);
+                Assert.Equal("32 Bit", f.BT32BitSec.Text);
+                StandIn.Close(f);
+            }
+        }
+
+        [Fact]
+        public void WrittenConfigurationIsVerifiedAndReadsBack()
+        {
+            using (new StandIn())
+            {
+                Form1 f = StandIn.Connect();
+                Assert.True(StandIn.Until(() => f.LBConfig.Text == "Configuration read from the controller"));
+                f.TBSlewVelocitySec.Text = "2500000";
+                f.TBErrorGainPri.Text = "1800";
+                f.TBOffTime.Text = "0.5";
+                f.CBInvertMotorPri.Checked = true;
+                f.CBInvertLimitsSec.Checked = true;
+                f.CBAutoTrack.Checked = true;
+                f.BT32BitSec.PerformClick();
+                f.BTWrite.PerformClick();
+                Assert.True(StandIn.Until(() => f.LBConfig.Text == "Configuration written and verified"));
+
+                f.TBSlewVelocitySec.Text = "1";
+                f.CBInvertMotorPri.Checked = false;
+                f.BTRead.PerformClick();
+                Assert.True(StandIn.Until(() => f.TBSlewVelocitySec.Text == "2500000"));
+                Assert.Equal("1800", f.TBErrorGainPri.Text);
+                Assert.Equal(105, Config.OffTime);
+                Assert.True(Config.MotorReversePri && Config.LimitsReverseSec && Config.AutoTrack && Config.ScopeEncoderAbsolute32Pri);
+                Assert.False(Config.MotorReverseSec || Config.LimitsReversePri || Config.ScopeEncoderReversePri || Config.ScopeEncoderAbsolute32Sec);
+                // kept from the controller's block
+                Assert.Equal(4500, f.sc.ScpCfg.Latitude);
+                StandIn.Close(f);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationWithABadChecksumChangesNothing()
+        {
+            ServoComm sc = Idle();
+            Config.SlewVelocityPri = 123;
+            byte[] b = new byte[130];
+            for (int i = 0; i < 128; i++) b[i] = 7;
+            b[128] = 1;
+            sc.DoReceiveConfig = true;
+            sc.DoTheBinData(b, 130);
+            Assert.Equal(-30, sc.ReceiveConfigFault);
+            Assert.Equal(123, Config.SlewVelocityPri);
+            Assert.Equal(3000000, sc.ScpCfg.SlewRateAz);
+        }
+
         static ServoComm Idle()
         {
             ServoComm.KillServoCommThread = true;
