@@ -19,13 +19,14 @@ namespace JH.CommBase
     public class CommLineSettings
     {
         public string port = "COM1:";
-        public int baudRate = 19200;
         public ASCII rxTerminator = ASCII.LF;
 
+        /// <summary>
+        /// The speed is left as the device has it.
+        /// </summary>
         public void SetStandard(string port, int baudRate)
         {
             this.port = port;
-            this.baudRate = baudRate;
         }
     }
 
@@ -142,13 +143,30 @@ namespace JH.CommBase
         public void Send(byte[] b, uint count, uint bytesExpected)
         {
             RcvBytesExpected = bytesExpected;
-            lock (SPort)
+            try
             {
-                if (SPort.tx == null) return;
-                SPort.tx.Write(b, 0, (int)count);
-                SPort.tx.Flush();
+                lock (SPort)
+                {
+                    if (SPort.tx == null) return;
+                    SPort.tx.Write(b, 0, (int)count);
+                    SPort.tx.Flush();
+                }
+            }
+            catch (IOException e)
+            {
+                Lost(e);
+                return;
             }
             OnTxDone();
+        }
+
+        /// <summary>
+        /// The device has gone (a pseudo-terminal whose other side ended): the port is closed.
+        /// </summary>
+        void Lost(Exception e)
+        {
+            Close();
+            OnRxException(e);
         }
 
         protected virtual void OnTxDone() { }
@@ -166,13 +184,13 @@ namespace JH.CommBase
                 {
                     if (poll(fds, 1, 100) <= 0) continue;
                     int n = rx.Read(chunk, 0, chunk.Length);
-                    if (n <= 0) break;
+                    if (n <= 0) throw new EndOfStreamException();
                     for (int i = 0; i < n && SPort.rx == rx; i++) Take(chunk[i]);
                 }
             }
             catch (Exception e)
             {
-                if (SPort.rx == rx) OnRxException(e);
+                if (SPort.rx == rx) Lost(e);
             }
             rx.Dispose();
         }
