@@ -217,19 +217,21 @@ namespace MyUtils
 				}
 
 				// Works on the magnitude, so Floor truncates toward zero and the sign comes only
-				// from the prefix.
+				// from the prefix. The magnitude is rounded first, so a fraction that rounds up to
+				// one carries into the whole number.
+				d = Math.Round (d, Len2);
 				string s = Math.Floor (d).ToString();
 				//get the fractional part as a string.
 				double tmp = d - Math.Floor (d);
 				tmp = Math.Round (tmp, Len2);
-				string s2 = tmp.ToString();
+				string s2 = tmp.ToString ("F" + Len2);
 
 				// The fraction is found after whichever separator the current culture prints, so
 				// the output always uses '.'.
 				char[] seps = {',', '.'};		//this is because of international settings.
 				int i = s2.IndexOfAny (seps, 0, s2.Length);
-				// If the rounded fraction has no separator (for example 0), IndexOfAny returns -1
-				// and the whole text "0" is kept, then padded to "00".
+				// If the rounded fraction has no separator (Len2 is 0), IndexOfAny returns -1
+				// and the whole text "0" is kept.
 				s2 = s2.Substring (i+1);
 				s = prefix + s;
 				while (s.Length < Len1)
@@ -668,8 +670,8 @@ namespace MyUtils
 					{
 						break;
 					}
-					// Lines of five characters or fewer are dropped from the rewritten file.
-					if (inp.Length <= 5) continue;
+					// Blank lines are dropped from the rewritten file.
+					if (inp.Length == 0) continue;
 					int idx = linecount;
 					s[idx] = inp;
 					linecount++;
@@ -689,13 +691,13 @@ namespace MyUtils
 						s[idx] = IntName + "=" + Val.ToString();
 					}
 				}
+				ss.Close();
 				if (!DoneIt)
 				{
 					s[linecount] = IntName + "=" + Val.ToString();
 					linecount++;
 					ErrNo = 7;
 				}
-				ss.Close();
 				ErrNo = 8;
 				StreamWriter sw = new StreamWriter (TFileName);
 				ErrNo = 9;

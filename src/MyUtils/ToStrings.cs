@@ -56,17 +56,18 @@ namespace MyUtils
 				ts -= MyUtils.CNST.PT2;
 
 			// Angles equal to or below 2π are not wrapped, so exactly 2π shows as 24:00:00.
-			double h = Math.Floor (ts * MyUtils.CNST.R2H);
-			double m = Math.Floor ((ts * MyUtils.CNST.R2H - h) * 60);
-			// Math.Floor never returns 60 here, so this carry never fires. After flooring, seconds
-			// can also fall one short because of rounding error.
+			// The whole seconds are counted once, rounded to a microsecond before flooring, so a
+			// time on an exact second is not shown one short because of rounding error.
+			double t = Math.Floor (Math.Round (ts * MyUtils.CNST.R2H * 3600, 6));
+			double h = Math.Floor (t / 3600);
+			double m = Math.Floor ((t - h * 3600) / 60);
+			// Math.Floor never returns 60 here, so this carry never fires.
 			if (m > 59.99999)
 			{
 				m = 0;
 				h ++;
 			}
-			double sec = ts * MyUtils.CNST.R2H * 60 - h * 60 - m;
-			sec = Math.Floor (sec * 60);
+			double sec = t - h * 3600 - m * 60;
 			if (h < 10)
 				s += "0";
 			s += Convert.ToString (h);
@@ -270,9 +271,9 @@ namespace MyUtils
 			char[] delims = delim.ToCharArray();
 			string[] nums = null;
 			// Splits into at most 3 parts, so any further delimiters stay in the seconds field and
-			// make its conversion throw.
-			nums = degs.Split (delims, 3);
-			if (!StringIsNum (nums[0])) return 0;
+			// make its conversion throw. Empty fields from doubled delimiters are dropped.
+			nums = degs.Split (delims, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (nums.Length == 0 || !StringIsNum (nums[0])) return 0;
 			double d = Convert.ToDouble (nums[0]);
 			// The sign is stripped and then re-applied to the sum, so "-10:30" gives -(10 + 0.5)°
 			// rather than -10 + 0.5.
@@ -286,7 +287,6 @@ namespace MyUtils
 				if (f) return (0 - d) * MyUtils.CNST.D2R;
 				return d * MyUtils.CNST.D2R;
 			}
-			// An empty field from a doubled delimiter, as in "10  30", throws here.
 			double m = Convert.ToDouble (nums[1]);
 			if (nums.GetLength (0) <= 2)
 			{
@@ -307,8 +307,8 @@ namespace MyUtils
 			char[] delims = delim.ToCharArray();
 			string[] nums = null;
 			// Hours become radians at 15° each, so "1:30" gives 1.5 × 0.2618 = 0.3927.
-			nums = time.Split (delims, 3);
-			if (!StringIsNum (nums[0])) return 0;
+			nums = time.Split (delims, 3, StringSplitOptions.RemoveEmptyEntries);
+			if (nums.Length == 0 || !StringIsNum (nums[0])) return 0;
 			double d = Convert.ToDouble (nums[0]);
 			if (nums[0].StartsWith ("-"))
 			{
