@@ -309,60 +309,62 @@ namespace ScopeConfigNS
             StreamWriter tw = null;
             try
             {
-                tw = new StreamWriter(fn);
-                // Write with an explicit CRLF instead of WriteLine, so the heading ends the same
-                // way whatever Environment.NewLine is.
-                tw.Write("Created by ServoConfig2\r\n");
-                tw.WriteLine(DateTime.Now);
-                tw.WriteLine("XRampSpeed=" + AccelerationAl);
-                tw.WriteLine("XBacklash=" + BacklashAl);
-                tw.WriteLine("XErrorLimit=" + ErrorLimitAl);
-                tw.WriteLine("XPropBand=" + ProportionalAl);
-                tw.WriteLine("XIntegral=" + IntegralAl);
-                tw.WriteLine("XDerivative=" + DerivativeAl);
-                tw.WriteLine("XOutLimit=" + OutputLimitAl);
-                tw.WriteLine("XCurrentLimit=" + CurrentLimitAl);
-                tw.WriteLine("XIntegralLimit=" + IntegralLimitAl);
-                tw.WriteLine("XBits=" + _BitsAl);
-                tw.WriteLine("YRampSpeed=" + AccelerationAz);
-                tw.WriteLine("YBacklash=" + BacklashAz);
-                tw.WriteLine("YErrorLimit=" + ErrorLimitAz);
-                tw.WriteLine("YPropBand=" + ProportionalAz);
-                tw.WriteLine("YIntegral=" + IntegralAz);
-                tw.WriteLine("YDerivative=" + DerivativeAz);
-                tw.WriteLine("YOutLimit=" + OutputLimitAz);
-                tw.WriteLine("YCurrentLimit=" + CurrentLimitAz);
-                tw.WriteLine("YIntegralLimit=" + IntegralLimitAz);
-                tw.WriteLine("YBits=" + _BitsAz);
-                tw.WriteLine("ModuleAddress=" + ModuleAddress);
+                using (tw = new StreamWriter(fn))
+                {
+                    // Write with an explicit CRLF instead of WriteLine, so the heading ends the same
+                    // way whatever Environment.NewLine is.
+                    tw.Write("Created by ServoConfig2\r\n");
+                    tw.WriteLine(DateTime.Now);
+                    tw.WriteLine("XRampSpeed=" + AccelerationAl);
+                    tw.WriteLine("XBacklash=" + BacklashAl);
+                    tw.WriteLine("XErrorLimit=" + ErrorLimitAl);
+                    tw.WriteLine("XPropBand=" + ProportionalAl);
+                    tw.WriteLine("XIntegral=" + IntegralAl);
+                    tw.WriteLine("XDerivative=" + DerivativeAl);
+                    tw.WriteLine("XOutLimit=" + OutputLimitAl);
+                    tw.WriteLine("XCurrentLimit=" + CurrentLimitAl);
+                    tw.WriteLine("XIntegralLimit=" + IntegralLimitAl);
+                    tw.WriteLine("XBits=" + _BitsAl);
+                    tw.WriteLine("YRampSpeed=" + AccelerationAz);
+                    tw.WriteLine("YBacklash=" + BacklashAz);
+                    tw.WriteLine("YErrorLimit=" + ErrorLimitAz);
+                    tw.WriteLine("YPropBand=" + ProportionalAz);
+                    tw.WriteLine("YIntegral=" + IntegralAz);
+                    tw.WriteLine("YDerivative=" + DerivativeAz);
+                    tw.WriteLine("YOutLimit=" + OutputLimitAz);
+                    tw.WriteLine("YCurrentLimit=" + CurrentLimitAz);
+                    tw.WriteLine("YIntegralLimit=" + IntegralLimitAz);
+                    tw.WriteLine("YBits=" + _BitsAz);
+                    tw.WriteLine("ModuleAddress=" + ModuleAddress);
 
-                tw.WriteLine("PlatformTrackingRate=" + SiderealRate);
-                tw.WriteLine("PlatformUpDownAdjust=" + SiderealUpDown);
-                tw.WriteLine("PlatformGoal=" + SiderealGoal);
-                tw.WriteLine("Latitude=" + Latitude);
+                    tw.WriteLine("PlatformTrackingRate=" + SiderealRate);
+                    tw.WriteLine("PlatformUpDownAdjust=" + SiderealUpDown);
+                    tw.WriteLine("PlatformGoal=" + SiderealGoal);
+                    tw.WriteLine("Latitude=" + Latitude);
 
-                tw.WriteLine("AzimuthEncoderTicksPerRev=" + TicksPerRevScopeAz);
-                tw.WriteLine("AltitudeEncoderTicksPerRev=" + TicksPerRevScopeAl);
-                tw.WriteLine("AzimuthMotorTicksPerRev=" + TicksPerRevMotorAz);
-                tw.WriteLine("AltitudeMotorTicksPerRev=" + TicksPerRevMotorAl);
+                    tw.WriteLine("AzimuthEncoderTicksPerRev=" + TicksPerRevScopeAz);
+                    tw.WriteLine("AltitudeEncoderTicksPerRev=" + TicksPerRevScopeAl);
+                    tw.WriteLine("AzimuthMotorTicksPerRev=" + TicksPerRevMotorAz);
+                    tw.WriteLine("AltitudeMotorTicksPerRev=" + TicksPerRevMotorAl);
 
-                tw.WriteLine("XSlewRate=" + SlewRateAl);
-                tw.WriteLine("YSlewRate=" + SlewRateAz);
-                tw.WriteLine("XPanRate=" + PanRateAl);
-                tw.WriteLine("YPanRate=" + PanRateAz);
-                tw.WriteLine("XGuideRate=" + GuideRateAl);
-                tw.WriteLine("YGuideRate=" + GuideRateAz);
-                tw.WriteLine("PicServoCommTimeout=" + PicServoTimout);
-                tw.WriteLine("BaudRate=" + BaudRate);
-                tw.WriteLine("ArgoNavisBits=" + ArgoNavisBits);
+                    tw.WriteLine("XSlewRate=" + SlewRateAl);
+                    tw.WriteLine("YSlewRate=" + SlewRateAz);
+                    tw.WriteLine("XPanRate=" + PanRateAl);
+                    tw.WriteLine("YPanRate=" + PanRateAz);
+                    tw.WriteLine("XGuideRate=" + GuideRateAl);
+                    tw.WriteLine("YGuideRate=" + GuideRateAz);
+                    tw.WriteLine("PicServoCommTimeout=" + PicServoTimout);
+                    tw.WriteLine("BaudRate=" + BaudRate);
+                    tw.WriteLine("ArgoNavisBits=" + ArgoNavisBits);
 
-                tw.WriteLine("SpiralDistance=" + SpiralDistance);
-                tw.WriteLine("SpiralSpeed=" + SpiralSpeed);
-                tw.WriteLine("BacklashSpeed=" + BacklashSpeed);
-                tw.WriteLine("YPECFullTicks=" + TicksPerWormRevAz);
-                // Close sits inside the try, so a throw from an earlier write skips it and the
-                // writer is not closed here.
-                tw.Close();
+                    tw.WriteLine("SpiralDistance=" + SpiralDistance);
+                    tw.WriteLine("SpiralSpeed=" + SpiralSpeed);
+                    tw.WriteLine("BacklashSpeed=" + BacklashSpeed);
+                    tw.WriteLine("YPECFullTicks=" + TicksPerWormRevAz);
+                    // A throw from an earlier write skips this Close; the using block then closes
+                    // the writer.
+                    tw.Close();
+                }
             }
             catch (Exception e)
             {
