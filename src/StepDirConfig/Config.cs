@@ -198,80 +198,81 @@ namespace StepDirConfig
                 // into the catch below, and nothing is written.
                 DooflotchiesToVariables();
 
-                StreamWriter osw = new StreamWriter(fileName);
-                osw.WriteLine("MotorStepsPerRevPri=" + MotorStepsPerRevPri.ToString());
-                osw.WriteLine("MotorStepsPerRevSec=" + MotorStepsPerRevSec.ToString());
-                osw.WriteLine("ScopeEncoderTicksPerRevPri=" + ScopeEncoderTicksPerRevPri.ToString());
-                osw.WriteLine("ScopeEncoderTicksPerRevSec=" + ScopeEncoderTicksPerRevSec.ToString());
-                osw.WriteLine("SlewVelocityPri=" + SlewVelocityPri.ToString());
-                osw.WriteLine("SlewVelocitySec=" + SlewVelocitySec.ToString());
-                osw.WriteLine("PanVelocityPri=" + PanVelocityPri.ToString());
-                osw.WriteLine("PanVelocitySec=" + PanVelocitySec.ToString());
-                osw.WriteLine("GuideVelocityPri=" + GuideVelocityPri.ToString());
-                osw.WriteLine("GuideVelocitySec=" + GuideVelocitySec.ToString());
-                osw.WriteLine("AccelerationPri=" + AccelerationPri.ToString());
-                osw.WriteLine("AccelerationSec=" + AccelerationSec.ToString());
-                osw.WriteLine("ErrorGainPri=" + ErrorGainPri.ToString());
-                osw.WriteLine("ErrorGainSec=" + ErrorGainSec.ToString());
-                osw.WriteLine("OffTime=" + OffTime.ToString());
-                // Booleans are written as 1 or 0, which ReadConfig reads back through its greater
-                // than 0 test.
-                if (MotorReversePri)
-                    osw.WriteLine("MotorReversePri=1");
-                else
-                    osw.WriteLine("MotorReversePri=0");
-                if (MotorReverseSec)
-                    osw.WriteLine("MotorReverseSec=1");
-                else
-                    osw.WriteLine("MotorReverseSec=0");
-                if (LimitsReversePri)
-                    osw.WriteLine("LimitsReversePri=1");
-                else
-                    osw.WriteLine("LimitsReversePri=0");
-                if (LimitsReverseSec)
-                    osw.WriteLine("LimitsReverseSec=1");
-                else
-                    osw.WriteLine("LimitsReverseSec=0");
-                if (ScopeEncoderReversePri)
-                    osw.WriteLine("ScopeEncoderReversePri=1");
-                else
-                    osw.WriteLine("ScopeEncoderReversePri=0");
-                if (ScopeEncoderReverseSec)
-                    osw.WriteLine("ScopeEncoderReverseSec=1");
-                else
-                    osw.WriteLine("ScopeEncoderReverseSec=0");
-                if (ScopeEncoderAbsolutePri)
-                    osw.WriteLine("ScopeEncoderAbsolutePri=1");
-                else
-                    osw.WriteLine("ScopeEncoderAbsolutePri=0");
-                if (ScopeEncoderAbsoluteSec)
-                    osw.WriteLine("ScopeEncoderAbsoluteSec=1");
-                else
-                    osw.WriteLine("ScopeEncoderAbsoluteSec=0");
-                if (ScopeEncoderAbsolute32Pri)
-                    osw.WriteLine("ScopeEncoderAbsolute32Pri=1");
-                else
-                    osw.WriteLine("ScopeEncoderAbsolute32Pri=0");
-                if (ScopeEncoderAbsolute32Sec)
-                    osw.WriteLine("ScopeEncoderAbsolute32Sec=1");
-                else
-                    osw.WriteLine("ScopeEncoderAbsolute32Sec=0");
-                if (AutoTrack)
-                    osw.WriteLine("AutoTrack=1");
-                else
-                    osw.WriteLine("AutoTrack=0");
+                using (StreamWriter osw = new StreamWriter(fileName))
+                {
+                    osw.WriteLine("MotorStepsPerRevPri=" + MotorStepsPerRevPri.ToString());
+                    osw.WriteLine("MotorStepsPerRevSec=" + MotorStepsPerRevSec.ToString());
+                    osw.WriteLine("ScopeEncoderTicksPerRevPri=" + ScopeEncoderTicksPerRevPri.ToString());
+                    osw.WriteLine("ScopeEncoderTicksPerRevSec=" + ScopeEncoderTicksPerRevSec.ToString());
+                    osw.WriteLine("SlewVelocityPri=" + SlewVelocityPri.ToString());
+                    osw.WriteLine("SlewVelocitySec=" + SlewVelocitySec.ToString());
+                    osw.WriteLine("PanVelocityPri=" + PanVelocityPri.ToString());
+                    osw.WriteLine("PanVelocitySec=" + PanVelocitySec.ToString());
+                    osw.WriteLine("GuideVelocityPri=" + GuideVelocityPri.ToString());
+                    osw.WriteLine("GuideVelocitySec=" + GuideVelocitySec.ToString());
+                    osw.WriteLine("AccelerationPri=" + AccelerationPri.ToString());
+                    osw.WriteLine("AccelerationSec=" + AccelerationSec.ToString());
+                    osw.WriteLine("ErrorGainPri=" + ErrorGainPri.ToString());
+                    osw.WriteLine("ErrorGainSec=" + ErrorGainSec.ToString());
+                    osw.WriteLine("OffTime=" + OffTime.ToString());
+                    // Booleans are written as 1 or 0, which ReadConfig reads back through its greater
+                    // than 0 test.
+                    if (MotorReversePri)
+                        osw.WriteLine("MotorReversePri=1");
+                    else
+                        osw.WriteLine("MotorReversePri=0");
+                    if (MotorReverseSec)
+                        osw.WriteLine("MotorReverseSec=1");
+                    else
+                        osw.WriteLine("MotorReverseSec=0");
+                    if (LimitsReversePri)
+                        osw.WriteLine("LimitsReversePri=1");
+                    else
+                        osw.WriteLine("LimitsReversePri=0");
+                    if (LimitsReverseSec)
+                        osw.WriteLine("LimitsReverseSec=1");
+                    else
+                        osw.WriteLine("LimitsReverseSec=0");
+                    if (ScopeEncoderReversePri)
+                        osw.WriteLine("ScopeEncoderReversePri=1");
+                    else
+                        osw.WriteLine("ScopeEncoderReversePri=0");
+                    if (ScopeEncoderReverseSec)
+                        osw.WriteLine("ScopeEncoderReverseSec=1");
+                    else
+                        osw.WriteLine("ScopeEncoderReverseSec=0");
+                    if (ScopeEncoderAbsolutePri)
+                        osw.WriteLine("ScopeEncoderAbsolutePri=1");
+                    else
+                        osw.WriteLine("ScopeEncoderAbsolutePri=0");
+                    if (ScopeEncoderAbsoluteSec)
+                        osw.WriteLine("ScopeEncoderAbsoluteSec=1");
+                    else
+                        osw.WriteLine("ScopeEncoderAbsoluteSec=0");
+                    if (ScopeEncoderAbsolute32Pri)
+                        osw.WriteLine("ScopeEncoderAbsolute32Pri=1");
+                    else
+                        osw.WriteLine("ScopeEncoderAbsolute32Pri=0");
+                    if (ScopeEncoderAbsolute32Sec)
+                        osw.WriteLine("ScopeEncoderAbsolute32Sec=1");
+                    else
+                        osw.WriteLine("ScopeEncoderAbsolute32Sec=0");
+                    if (AutoTrack)
+                        osw.WriteLine("AutoTrack=1");
+                    else
+                        osw.WriteLine("AutoTrack=0");
 
-                // Close flushes the writer. If a WriteLine throws first, the writer is never
-                // closed, and the file can be left partly written and still held open.
-                osw.Close();
+                    // Close flushes the writer. If a WriteLine throws first, the using block
+                    // closes it, and the file can be left partly written.
+                    osw.Close();
+                }
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Exception Writing Configuration to disk! ex=" + ex.Message);
+                return false;
             }
 
-            // This returns true even after the exception message, so callers cannot use the result
-            // to tell whether the file was saved.
             return true;
         }
 
@@ -329,35 +330,37 @@ namespace StepDirConfig
         {
             try
             {
-                StreamWriter osw = new StreamWriter(fileName);
-                osw.WriteLine("MotorStepsPerRevPri=10000000");
-                osw.WriteLine("MotorStepsPerRevSec=10000001");
-                osw.WriteLine("ScopeEncoderTicksPerRevPri=100000003");
-                osw.WriteLine("ScopeEncoderTicksPerRevSec=100000003");
-                osw.WriteLine("SlewVelocityPri=5000001");
-                osw.WriteLine("SlewVelocitySec=5000002");
-                osw.WriteLine("PanVelocityPri=100001");
-                osw.WriteLine("PanVelocitySec=100002");
-                osw.WriteLine("GuideVelocityPri=5001");
-                osw.WriteLine("GuideVelocitySec=5002");
-                osw.WriteLine("AccelerationPri=1001");
-                osw.WriteLine("AccelerationSec=1002");
-                osw.WriteLine("ErrorGainPri=5001");
-                osw.WriteLine("ErrorGainSec=5002");
-                // This is in the same 1/210 units as OffTime, so the form shows 0.43.
-                osw.WriteLine("OffTime=90");
-                osw.WriteLine("MotorReversePri=0");
-                osw.WriteLine("MotorReverseSec=0");
-                osw.WriteLine("LimitsReversePri=0");
-                osw.WriteLine("LimitsReverseSec=0");
-                osw.WriteLine("ScopeEncoderReversePri=0");
-                osw.WriteLine("ScopeEncoderReverseSec=0");
-                osw.WriteLine("ScopeEncoderAbsolutePri=0");
-                osw.WriteLine("ScopeEncoderAbsoluteSec=0");
-                osw.WriteLine("ScopeEncoderAbsolute32Pri=1");
-                osw.WriteLine("ScopeEncoderAbsolute32Sec=1");
-                osw.WriteLine("AutoTrack=0");
-                osw.Close();
+                using (StreamWriter osw = new StreamWriter(fileName))
+                {
+                    osw.WriteLine("MotorStepsPerRevPri=10000000");
+                    osw.WriteLine("MotorStepsPerRevSec=10000001");
+                    osw.WriteLine("ScopeEncoderTicksPerRevPri=100000003");
+                    osw.WriteLine("ScopeEncoderTicksPerRevSec=100000003");
+                    osw.WriteLine("SlewVelocityPri=5000001");
+                    osw.WriteLine("SlewVelocitySec=5000002");
+                    osw.WriteLine("PanVelocityPri=100001");
+                    osw.WriteLine("PanVelocitySec=100002");
+                    osw.WriteLine("GuideVelocityPri=5001");
+                    osw.WriteLine("GuideVelocitySec=5002");
+                    osw.WriteLine("AccelerationPri=1001");
+                    osw.WriteLine("AccelerationSec=1002");
+                    osw.WriteLine("ErrorGainPri=5001");
+                    osw.WriteLine("ErrorGainSec=5002");
+                    // This is in the same 1/210 units as OffTime, so the form shows 0.43.
+                    osw.WriteLine("OffTime=90");
+                    osw.WriteLine("MotorReversePri=0");
+                    osw.WriteLine("MotorReverseSec=0");
+                    osw.WriteLine("LimitsReversePri=0");
+                    osw.WriteLine("LimitsReverseSec=0");
+                    osw.WriteLine("ScopeEncoderReversePri=0");
+                    osw.WriteLine("ScopeEncoderReverseSec=0");
+                    osw.WriteLine("ScopeEncoderAbsolutePri=0");
+                    osw.WriteLine("ScopeEncoderAbsoluteSec=0");
+                    osw.WriteLine("ScopeEncoderAbsolute32Pri=1");
+                    osw.WriteLine("ScopeEncoderAbsolute32Sec=1");
+                    osw.WriteLine("AutoTrack=0");
+                    osw.Close();
+                }
             }
             catch (Exception ex)
             {
