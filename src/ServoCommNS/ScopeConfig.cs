@@ -68,8 +68,8 @@ namespace ScopeConfigNS
 
         /// <summary>
         /// Packs every setting into b in a fixed order that BufferToVars reads back byte for byte.
-        /// Ints take 4 bytes and shorts 2, so the layout ends at offset 140 and b must hold at
-        /// least 140 bytes or an IndexOutOfRangeException is thrown part way. Adding, removing or
+        /// Ints take 4 bytes and shorts 2, so the layout ends at offset 126 and b must hold at
+        /// least 126 bytes or an IndexOutOfRangeException is thrown part way. Adding, removing or
         /// reordering a field shifts every later offset on both sides.
         /// </summary>
         internal void VariablesToBuffer(byte[] b)
@@ -110,10 +110,10 @@ namespace ScopeConfigNS
             // These four tick counts are stored most significant byte first, while every other
             // 4-byte field in the buffer is least significant byte first. BufferToVars decodes
             // them with the same order, so both methods must change together.
-            j = BytesFromLongBigIndian(b, j, TicksPerRevScopeAz);
-            j = BytesFromLongBigIndian(b, j, TicksPerRevScopeAl);
-            j = BytesFromLongBigIndian(b, j, TicksPerRevMotorAz);
-            j = BytesFromLongBigIndian(b, j, TicksPerRevMotorAl);
+            j = BytesFromLongBigEndian(b, j, TicksPerRevScopeAz);
+            j = BytesFromLongBigEndian(b, j, TicksPerRevScopeAl);
+            j = BytesFromLongBigEndian(b, j, TicksPerRevMotorAz);
+            j = BytesFromLongBigEndian(b, j, TicksPerRevMotorAl);
 
             j = BytesFromLong(b, j, SlewRateAl);
             j = BytesFromLong(b, j, SlewRateAz);
@@ -193,7 +193,7 @@ namespace ScopeConfigNS
 
         /// <summary>
         /// Reverse of VariablesToBuffer: reads the same offsets in the same order, so b must hold
-        /// at least 140 bytes. C# evaluates operands left to right, so each b[j++] takes the next
+        /// at least 126 bytes. C# evaluates operands left to right, so each b[j++] takes the next
         /// byte in sequence, which these expressions depend on.
         /// </summary>
         internal void BufferToVars(byte[] b)
@@ -227,11 +227,9 @@ namespace ScopeConfigNS
             SiderealUpDown = b[j++] + (b[j++] << 8) + (b[j++] << 16) + (b[j++] << 24);
             SiderealGoal = b[j++] + (b[j++] << 8) + (b[j++] << 16) + (b[j++] << 24);
 
-            short tmplat1 = b[j++];
-            short tmplat2 = b[j++];
-            // Byte values are 0 to 255, so tmplat1 * 256 + tmplat2 ranges up to 65535 and the cast
-            // gives back a negative short for a high byte of 0x80 or more.
-            Latitude = (short)(tmplat1 * 256 + tmplat2);
+            // Byte values are 0 to 255, so first byte * 256 + second byte ranges up to 65535 and the
+            // cast gives back a negative short for a high byte of 0x80 or more.
+            Latitude = (short)(b[j++] * 256 + b[j++]);
 
             // Shifting the first byte left by 24 lets a value of 0x80 or more land in the sign
             // bit, giving a negative int; the same holds for the last byte of each little-endian
@@ -275,7 +273,7 @@ namespace ScopeConfigNS
         /// Same as BytesFromLong but most significant byte first. Example: 10000 (0x00002710) is
         /// written as 0x00, 0x00, 0x27, 0x10.
         /// </summary>
-        protected int BytesFromLongBigIndian(byte[] b, int idx, int val)
+        protected int BytesFromLongBigEndian(byte[] b, int idx, int val)
         {
             b[idx + 3] = (byte)(val & 0xFF);
             b[idx + 2] = (byte)(((val >> 8) & 0xFF));
@@ -306,10 +304,9 @@ namespace ScopeConfigNS
         /// </summary>
         internal void WriteToFile(string fn)
         {
-            StreamWriter tw = null;
             try
             {
-                using (tw = new StreamWriter(fn))
+                using (StreamWriter tw = new StreamWriter(fn))
                 {
                     // Write with an explicit CRLF instead of WriteLine, so the heading ends the same
                     // way whatever Environment.NewLine is.
