@@ -115,7 +115,7 @@ namespace StepDirConfig
 
             // Runs only after every field is loaded, because the derived speeds shown in the form
             // use both the velocities and the steps per revolution.
-            VariablesToDooflotchies();
+            VariablesToControls();
 
             return true;
         }
@@ -123,7 +123,7 @@ namespace StepDirConfig
         /// <summary>
         /// Copies the fields into the form controls and fills the derived speed boxes.
         /// </summary>
-        internal static void VariablesToDooflotchies()
+        internal static void VariablesToControls()
         {
             mom.TBMotorStepsPerAxisRevPri.Text = MotorStepsPerRevPri.ToString();
             mom.TBMotorStepsPerAxisRevSec.Text = MotorStepsPerRevSec.ToString();
@@ -141,7 +141,7 @@ namespace StepDirConfig
             mom.TBErrorGainSec.Text = ErrorGainSec.ToString();
             // OffTime is kept as an integer in units of 1/210 and shown divided by 210 and rounded
             // to two places, so a stored 90 shows as 0.43 and 210 shows as 1.
-            mom.TBOffTime.Text = Math.Round((double)OffTime / 210d, 2).ToString();
+            mom.TBOffTime.Text = Math.Round(OffTime / 210d, 2).ToString();
             mom.CBInvertMotorPri.Checked = MotorReversePri;
             mom.CBInvertMotorSec.Checked = MotorReverseSec;
             mom.CBInvertLimitsPri.Checked = LimitsReversePri;
@@ -196,7 +196,7 @@ namespace StepDirConfig
                 // The form is read back into the fields before writing, so the file holds what the
                 // form shows and not what was last loaded. A control that fails to parse throws
                 // into the catch below, and nothing is written.
-                DooflotchiesToVariables();
+                ControlsToVariables();
 
                 using (StreamWriter osw = new StreamWriter(fileName))
                 {
@@ -280,7 +280,7 @@ namespace StepDirConfig
         /// Parses every control into the fields. Convert.ToInt32 throws on text that is empty or
         /// not a number, and the fields already assigned by then keep their new values.
         /// </summary>
-        internal static void DooflotchiesToVariables()
+        internal static void ControlsToVariables()
         {
             MotorStepsPerRevPri = Convert.ToInt32(mom.TBMotorStepsPerAxisRevPri.Text);
             MotorStepsPerRevSec = Convert.ToInt32(mom.TBMotorStepsPerAxisRevSec.Text);
@@ -302,7 +302,7 @@ namespace StepDirConfig
             // 90, so a value read and saved again without edits comes back unchanged. Text that is
             // not a number throws here.
             d = Math.Round(d * 210d);
-            OffTime = Convert.ToInt32((int)d);
+            OffTime = (int)d;
 
             MotorReversePri = mom.CBInvertMotorPri.Checked;
             MotorReverseSec = mom.CBInvertMotorSec.Checked;
@@ -314,7 +314,7 @@ namespace StepDirConfig
             ScopeEncoderAbsoluteSec = mom.CBScopeEncoderAbsoluteSec.Checked;
             // The 32 or 26 bit choice is kept only in the button caption, so any caption
             // containing "32" reads as 32 bit and any other reads as 26 bit. The captions set in
-            // VariablesToDooflotchies must keep that substring.
+            // VariablesToControls must keep that substring.
             ScopeEncoderAbsolute32Pri = (mom.BT32BitPri.Text.IndexOf("32") >= 0);
 
             ScopeEncoderAbsolute32Sec = (mom.BT32BitSec.Text.IndexOf("32") >= 0);

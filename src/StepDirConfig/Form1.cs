@@ -76,7 +76,7 @@ namespace StepDirConfig
         {
             try
             {
-                Config.DooflotchiesToVariables();
+                Config.ControlsToVariables();
             }
             catch (Exception ex)
             {
@@ -110,7 +110,7 @@ namespace StepDirConfig
 
             if (sc.ReceiveConfigFault == 30)
             {
-                Config.VariablesToDooflotchies();
+                Config.VariablesToControls();
                 LBConfig.Text = "Configuration read from the controller";
                 sc.ReceiveConfigFault = 0;
             }

@@ -58,10 +58,10 @@ namespace StepDirConfig.Tests
         {
             Form1 f = ShowForm();
             f.TBErrorGainPri.Text = "12x";
-            Assert.Throws<FormatException>(() => Config.DooflotchiesToVariables());
+            Assert.Throws<FormatException>(() => Config.ControlsToVariables());
             f.TBErrorGainPri.Text = "1200";
             f.TBOffTime.Text = "";
-            Assert.Throws<FormatException>(() => Config.DooflotchiesToVariables());
+            Assert.Throws<FormatException>(() => Config.ControlsToVariables());
             f.Close();
         }
     }
