@@ -223,17 +223,7 @@ namespace ServoCommNS
 
         internal bool scEnablePort()
         {
-            bool PortNow = scsp.OpenPort(scSCPort);
-            if (PortNow == true)
-            {
-                PortNow = true;
-            }
-            else
-            {
-                PortNow = false;
-            }
-
-            return PortNow;
+            return scsp.OpenPort(scSCPort);
         }
 
         internal void scDisablePort()
@@ -360,9 +350,6 @@ namespace ServoCommNS
                             if (StepDirConfig.Config.ScopeEncoderAbsolute32Pri != (ScpCfg.ArgoNavisBits & 0x80) > 0) ne++;
                             if (StepDirConfig.Config.ScopeEncoderAbsolute32Sec != (ScpCfg.ArgoNavisBits & 0x40) > 0) ne++;
 
-                            if (StepDirConfig.Config.ScopeEncoderAbsolute32Pri != (ScpCfg.ArgoNavisBits & 0x80) > 0) ne++;
-                            if (StepDirConfig.Config.ScopeEncoderAbsolute32Sec != (ScpCfg.ArgoNavisBits & 0x40) > 0) ne++;
-
 
                             if (StepDirConfig.Config.AutoTrack != (ScpCfg._BitsAz & 16) > 0) ne++;
 
@@ -454,7 +441,6 @@ namespace ServoCommNS
                         {
                             ReceiveConfigFault = -30;
                         }
-                        x = ds;
                     }
                 }
                 else
@@ -487,15 +473,6 @@ namespace ServoCommNS
 
             ReceivedString = s;
             StandardResponseString = s;
-
-            try
-            {
-            }
-            catch
-            {
-
-            }
-
 
             GotResponse = true;
         }
@@ -627,7 +604,7 @@ namespace ServoCommNS
 
             bool retVal = false;
 
-            if (scsp.SPort.IsOpen == true)
+            if (scsp.SPort.IsOpen)
             {
                 scsp.SPort.DiscardInBuffer();
                 scsp.SPort.DiscardOutBuffer();
@@ -809,8 +786,6 @@ namespace ServoCommNS
 
                         }
 
-                        bool GetBinaryData = true;
-
                         StandardResponseString = "";
                         GotResponse = false;
                         SendByteS[0] = (byte)'X';
@@ -882,7 +857,7 @@ namespace ServoCommNS
                                 // is about 600 ms. It is set before the send, so a quick reply is
                                 // not taken as plain data.
                                 DoReceiveConfig = true;
-                                scsp.SendBytes(SendByteS, 3, 130);
+                                scsp.SendBytes(SendByteS, 3, FLASHCNFLEN + 2);
 
                                 SlpCnt = 0;
 
