@@ -1030,19 +1030,6 @@ namespace ServoCommNS
                 sw = System.IO.File.AppendText(SerialDataFileName);
         }
 
-        ~CommPort() {
-            if(LogSerialData)
-            {
-            }
-        }
-
-        protected override void OnTxDone()
-        {
-            if (LogSerialData)
-            {
-                LogSerialData = LogSerialData;
-            }
-        }
         protected override void OnRxException(Exception e)
         {
                sc.ExceptionHappened = true;

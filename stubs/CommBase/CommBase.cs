@@ -155,9 +155,7 @@ namespace JH.CommBase
             catch (IOException e)
             {
                 Lost(e);
-                return;
             }
-            OnTxDone();
         }
 
         /// <summary>
@@ -169,7 +167,6 @@ namespace JH.CommBase
             OnRxException(e);
         }
 
-        protected virtual void OnTxDone() { }
         protected virtual void OnRxException(Exception e) { }
         protected virtual void OnRxLine(string s) { }
         protected virtual void OnRxCnt(byte[] b, uint cnt) { }
