@@ -9,7 +9,7 @@ namespace MyUtils
 {
 	internal class MyUtil
 	{
-		internal static double SiderealConstant = 0.00038942519;		//we need this for code that might use this class.
+		internal static double SiderealConstant = CNST.SideRate;		//we need this for code that might use this class.
 
 		private static bool InAddDebug;
 
@@ -70,8 +70,7 @@ namespace MyUtils
 			InAddDebug = true;
 			try
 			{
-				DateTime dt = new DateTime();
-				dt = DateTime.Now;
+				DateTime dt = DateTime.Now;
 				// Appends to a log in the shared data folder; a failure to open or write is
 				// swallowed, and the flag is still cleared.
 				StreamWriter sw = File.AppendText (CNST.DataPath + @"CymeRaDebug.txt");
